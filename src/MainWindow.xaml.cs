@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using ESRI.ArcGIS.Client;
@@ -92,6 +93,19 @@ namespace PointToPointRouting_Example
                 MessageBox.Show("Execute Error \n" + taskFailedEventArgs.Error.Message, "Geoprocessing Error", MessageBoxButton.OK, MessageBoxImage.Hand);
             };
             gp.ExecuteAsync(inputs);
+        }
+
+        private void Gp_ExecuteCompleted(object sender, GPExecuteCompleteEventArgs e)
+        {
+            // A graphic with no symbol is not drawn, so each route gets the route symbol.
+            foreach (GPFeatureRecordSetLayer routeLayer in e.Results.OutParameters.OfType<GPFeatureRecordSetLayer>())
+            {
+                foreach (Graphic route in routeLayer.FeatureSet.Features)
+                {
+                    route.Symbol = LayoutRoot.Resources["RouteSymbol"] as ESRI.ArcGIS.Client.Symbols.Symbol;
+                    _graphicsLayer.Graphics.Add(route);
+                }
+            }
         }
     }
 }
