@@ -45,12 +45,16 @@ namespace PointToPointRouting_Example
                     // the start point or the end point.
                     if (_pointType == PointType.Start)
                     {
+                        // A point placed again replaces the old one, so the map shows the points
+                        // that Solve uses.
+                        _graphicsLayer.Graphics.Remove(_startPoint);
                         _startPoint = new Graphic() { Geometry = e.Geometry };
                         _startPoint.Symbol = LayoutRoot.Resources["StartSymbol"] as ESRI.ArcGIS.Client.Symbols.Symbol;
                         _graphicsLayer.Graphics.Add(_startPoint);
                     }
                     else
                     {
+                        _graphicsLayer.Graphics.Remove(_endPoint);
                         _endPoint = new Graphic() { Geometry = e.Geometry };
                         _endPoint.Symbol = LayoutRoot.Resources["EndSymbol"] as ESRI.ArcGIS.Client.Symbols.Symbol;
                         _graphicsLayer.Graphics.Add(_endPoint);
