@@ -28,12 +28,12 @@ namespace PointToPointRouting_Example
             InitializeComponent();
 
             _localGPService = new LocalGeoprocessingService(@"C:\Temp\Route110712\Route110712.gpk", GPServiceType.Execute);
-            _localGPService.StartAsync(callback =>
+            _localGPService.StartAsync(service =>
             {
                 // The Solve button starts disabled in XAML and is enabled only here, once the
                 // local service has started without error, so Solve never targets a service that
                 // failed to start.
-                if (callback.Error == null) SolveButton.IsEnabled = true;
+                if (service.Error == null) SolveButton.IsEnabled = true;
                 else MessageBox.Show("Error starting routing service");
             });
 
